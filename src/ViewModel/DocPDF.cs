@@ -134,7 +134,7 @@ namespace Diploma.ViewModel
 
             PdfReader pr = new PdfReader(InpFileName);
             PdfStamper stamper = new PdfStamper(pr, new FileStream(OutFileName,FileMode.Create));
-            PdfArray arr= stamper.AcroFields.GetFieldItem(fld).GetWidget(0).GetAsArray(PdfName.RECT);
+            PdfArray arr= stamper.AcroFields.GetFieldItem(fld).GetWidget(0).GetAsArray(PdfName.Rect);
 
             // Rect entries are read in the order lower-left x, lower-left y, upper-right x,
             // upper-right y.
@@ -481,22 +481,22 @@ namespace Diploma.ViewModel
                     // [100,200,300,220] with a left offset of 5 and a top offset of 10 becomes
                     // [95,190,295,210]. PDF y grows upward, so a positive top offset moves the
                     // field down.
-                    PdfArray arr = pdfFormFields.GetFieldItem(fld).GetWidget(0).GetAsArray(PdfName.RECT);
+                    PdfArray arr = pdfFormFields.GetFieldItem(fld).GetWidget(0).GetAsArray(PdfName.Rect);
                     // Fields whose names start with D or F use the front offsets, and all others
                     // use the back offsets.
                     if (fld[0] == 'D' || fld[0] == 'F')
                     {
-                        arr.Set(1, new PdfNumber(arr.GetAsNumber(1).FloatValue - _settings.FTop));
-                        arr.Set(0, new PdfNumber(arr.GetAsNumber(0).FloatValue - _settings.FLeft));
-                        arr.Set(3, new PdfNumber(arr.GetAsNumber(3).FloatValue - _settings.FTop));
-                        arr.Set(2, new PdfNumber(arr.GetAsNumber(2).FloatValue - _settings.FLeft));
+                        arr.ArrayList[1] = new PdfNumber(arr.GetAsNumber(1).FloatValue - _settings.FTop);
+                        arr.ArrayList[0] = new PdfNumber(arr.GetAsNumber(0).FloatValue - _settings.FLeft);
+                        arr.ArrayList[3] = new PdfNumber(arr.GetAsNumber(3).FloatValue - _settings.FTop);
+                        arr.ArrayList[2] = new PdfNumber(arr.GetAsNumber(2).FloatValue - _settings.FLeft);
                     }
                     else
                         {
-                        arr.Set(1, new PdfNumber(arr.GetAsNumber(1).FloatValue - _settings.BTop));
-                        arr.Set(0, new PdfNumber(arr.GetAsNumber(0).FloatValue - _settings.BLeft));
-                        arr.Set(3, new PdfNumber(arr.GetAsNumber(3).FloatValue - _settings.BTop));
-                        arr.Set(2, new PdfNumber(arr.GetAsNumber(2).FloatValue - _settings.BLeft));
+                        arr.ArrayList[1] = new PdfNumber(arr.GetAsNumber(1).FloatValue - _settings.BTop);
+                        arr.ArrayList[0] = new PdfNumber(arr.GetAsNumber(0).FloatValue - _settings.BLeft);
+                        arr.ArrayList[3] = new PdfNumber(arr.GetAsNumber(3).FloatValue - _settings.BTop);
+                        arr.ArrayList[2] = new PdfNumber(arr.GetAsNumber(2).FloatValue - _settings.BLeft);
                     }
                     ind++;
                     

@@ -1,6 +1,6 @@
 using Diploma.MessageInfrastructure;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using System.Collections.Generic;
 using System.Windows.Input;
