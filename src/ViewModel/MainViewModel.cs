@@ -1,7 +1,7 @@
 using Diploma.MessageInfrastructure;
 using Diploma.Model;
 using GalaSoft.MvvmLight.Messaging;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -274,7 +274,7 @@ namespace Diploma.ViewModel
             this.Diploms.Clear();
             // Keeps records whose F1 starts with the search text. An empty text matches all of
             // them.
-            foreach (Diploma.Model.Diplom dpl in _serviceProxy.GetDiploms().Where(e=>e.F1.StartsWith(this.DiplomFio)))
+            foreach (Diploma.Model.Diplom dpl in _serviceProxy.GetDiploms().Where(e=>e.F1.StartsWith(this.DiplomFio ?? "")))
             {
                 this.Diploms.Add(dpl);
             }
