@@ -101,21 +101,21 @@ namespace Diploma.Properties
 			set { this [ "NameWd" ] = value; }
 		}
 
-		[UserScopedSetting, DefaultSettingValue ( "370" )]
+		[UserScopedSetting, DefaultSettingValue ( "345" )]
 		public int HoursWd
 		{
 			get { return ( int ) this [ "HoursWd" ]; }
 			set { this [ "HoursWd" ] = value; }
 		}
 
-		[UserScopedSetting, DefaultSettingValue ( "420" )]
+		[UserScopedSetting, DefaultSettingValue ( "390" )]
 		public int MarkWd
 		{
 			get { return ( int ) this [ "MarkWd" ]; }
 			set { this [ "MarkWd" ] = value; }
 		}
 
-		[UserScopedSetting, DefaultSettingValue ( "320" )]
+		[UserScopedSetting, DefaultSettingValue ( "300" )]
 		public int LengthName
 		{
 			get { return ( int ) this [ "LengthName" ]; }

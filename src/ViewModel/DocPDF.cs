@@ -133,7 +133,8 @@ namespace Diploma.ViewModel
 
 
             PdfReader pr = new PdfReader(InpFileName);
-            PdfStamper stamper = new PdfStamper(pr, new FileStream(OutFileName,FileMode.Create));
+            FileStream output = new FileStream(OutFileName,FileMode.Create);
+            PdfStamper stamper = new PdfStamper(pr, output);
             PdfArray arr= stamper.AcroFields.GetFieldItem(fld).GetWidget(0).GetAsArray(PdfName.Rect);
 
             // Rect entries are read in the order lower-left x, lower-left y, upper-right x,
@@ -141,6 +142,7 @@ namespace Diploma.ViewModel
             Rectangle r = new Rectangle(arr.GetAsNumber(0).FloatValue, arr.GetAsNumber(1).FloatValue, arr.GetAsNumber(2).FloatValue, arr.GetAsNumber(3).FloatValue);
 
             stamper.Close();
+            output.Close();
             pr.Close();
 
             return r;
@@ -619,11 +621,13 @@ namespace Diploma.ViewModel
 
 
             PdfReader reader = new PdfReader(inp2FileName);
-            PdfStamper docStamper = new PdfStamper(reader, new FileStream(infile, FileMode.Create));
+            FileStream output = new FileStream(infile, FileMode.Create);
+            PdfStamper docStamper = new PdfStamper(reader, output);
 
             FillFields(docStamper, indtab);
-            // FillFields has already closed the stamper and its output stream, so only the reader
-            // is left to close.
+            // FillFields has already closed the stamper, which leaves its output stream open, so
+            // the stream and the reader are closed here.
+            output.Close();
             reader.Close();
 
             if (indtab == 0)
@@ -658,11 +662,13 @@ namespace Diploma.ViewModel
             PdfReader reader1 = new PdfReader(inputFile1);
             PdfReader reader2 = new PdfReader(inputFile2);
             Document document = new iTextSharp.text.Document();
+            FileStream output = null;
 
             try
             {
 
-                PdfWriter writer = PdfWriter.GetInstance(document, new System.IO.FileStream(outputFile, FileMode.Create));
+                output = new System.IO.FileStream(outputFile, FileMode.Create);
+                PdfWriter writer = PdfWriter.GetInstance(document, output);
                 document.Open();
 
                 PdfContentByte cb = writer.DirectContent;
@@ -701,6 +707,7 @@ namespace Diploma.ViewModel
             finally
             {
                 document.Close();
+                output?.Close();
                 reader1.Close();
                 reader2.Close();
             }
@@ -744,9 +751,11 @@ namespace Diploma.ViewModel
             }
 
             PdfReader reader = new PdfReader(inFileName);
-            PdfStamper docStamper = new PdfStamper(reader, new System.IO.FileStream(outfile, System.IO.FileMode.Create));
+            System.IO.FileStream output = new System.IO.FileStream(outfile, System.IO.FileMode.Create);
+            PdfStamper docStamper = new PdfStamper(reader, output);
 
             FillFields(docStamper, indtab);
+            output.Close();
             reader.Close();
 
             
