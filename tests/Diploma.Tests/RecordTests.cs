@@ -144,11 +144,9 @@ namespace Diploma.Tests
 			var ids = new DataService ( ).GetDiploms ( ).Select ( d => d.Id ).ToList ( );
 			Assert.Contains ( kept.Id, ids );
 			Assert.DoesNotContain ( gone.Id, ids );
+			Assert.Equal ( 2, ReadBack ( kept.Id ).Grades.Count );
 			using ( var context = new DiplomContext ( ) )
-			{
 				Assert.False ( context.Grades.Any ( g => g.Name == "Удаляемый предмет" ) );
-				Assert.Equal ( 2, ReadBack ( kept.Id ).Grades.Count );
-			}
 		}
 	}
 }
