@@ -54,7 +54,7 @@ namespace Diploma.ViewModel
             set
             {
                 _Grad = value;
-                RaisePropertyChanged(" Grad");
+                RaisePropertyChanged("Grad");
             }
         }
         private Grade _Grad;

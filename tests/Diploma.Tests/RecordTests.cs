@@ -83,6 +83,10 @@ namespace Diploma.Tests
 
 			main.SendDiplomCommand.Execute ( found );
 			Assert.Same ( found, main.Dipl );
+			string raised = null;
+			main.PropertyChanged += ( s, e ) => raised = e.PropertyName;
+			main.Grad = main.Dipl.Grades.First ( );
+			Assert.Equal ( "Grad", raised );
 			main.Dipl.D2 = "изменено";
 			main.SaveCommand.Execute ( main.Dipl );
 
