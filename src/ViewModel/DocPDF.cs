@@ -740,9 +740,9 @@ namespace Diploma.ViewModel
 
            
 
-            if (File.Exists(outfile))
+            if (File.Exists(outfile1 ?? outfile))
             {
-                FileInfo file = new FileInfo(outfile);
+                FileInfo file = new FileInfo(outfile1 ?? outfile);
                 if (IsFileLocked(file))
                 {
                     MessageBox.Show("Завершите программу(печати) просмотра документа!!!");
