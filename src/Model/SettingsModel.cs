@@ -58,7 +58,7 @@ namespace Diploma.Model
 
 		public SettingsModel ( )
 		{
-			LoadSettings ( );
+			Reload ( );
 		}
 
 		#region StampPar
