@@ -9,7 +9,7 @@ namespace Diploma
 {
 	/// <summary>
 	/// Creates a view model of the given type and shows it in the view that Dialog.xaml gives that
-	/// type. Closes when a SwitchToMain message arrives.
+	/// type. Closes when a SwitchToMain message arrives, and then cleans the view model up.
 	/// </summary>
 	public partial class Dialog : Window
 	{
@@ -26,7 +26,11 @@ namespace Diploma
 				if ( msg.Type == SimpleMessage.MessageType.SwitchToMain )
 					Close ( );
 			} );
-			Closed += ( s, e ) => Messenger.Default.Unregister ( this );
+			Closed += ( s, e ) =>
+			{
+				Messenger.Default.Unregister ( this );
+				vm.Cleanup ( );
+			};
 		}
 	}
 }

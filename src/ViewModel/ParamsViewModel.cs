@@ -310,6 +310,7 @@ namespace Diploma.ViewModel
 	public class SubHelpViewModel : ViewModelBase
 	{
 		private System.Windows.Documents.IDocumentPaginatorSource _xpsDoc;
+		private System.Windows.Xps.Packaging.XpsDocument _package;
 
 		public System.Windows.Documents.IDocumentPaginatorSource XpsDoc
 		{
@@ -323,14 +324,20 @@ namespace Diploma.ViewModel
 
 		/// <summary>
 		/// Opens HelpDiplom.xps by relative path, resolved against the working directory. If the
-		/// file is missing, the constructor throws.
+		/// file is missing, the constructor throws. The file stays open until Cleanup.
 		/// </summary>
 		public SubHelpViewModel ( ) : base ( )
 		{
 			this.SetName ( "Help" );
 
-			var xpsDoc = new System.Windows.Xps.Packaging.XpsDocument ( "HelpDiplom.xps", System.IO.FileAccess.Read );
-			XpsDoc = xpsDoc.GetFixedDocumentSequence ( );
+			_package = new System.Windows.Xps.Packaging.XpsDocument ( "HelpDiplom.xps", System.IO.FileAccess.Read );
+			XpsDoc = _package.GetFixedDocumentSequence ( );
+		}
+
+		public override void Cleanup ( )
+		{
+			_package.Close ( );
+			base.Cleanup ( );
 		}
 	}
 
