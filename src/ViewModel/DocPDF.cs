@@ -263,19 +263,19 @@ namespace Diploma.ViewModel
                 float ln = 0;
                 if (st.Name != null)
                 {
-                    string[] strarrr = st.Name.Split(splt);
+                    string[] words = st.Name.Split(splt);
                     s = "";
                     // loop on the arry
-                    foreach (string pallindrome in strarrr)
+                    foreach (string word in words)
                     {
-                        if (pallindrome == " " || pallindrome == "")
+                        if (word == " " || word == "")
                         {
                             continue;
                         }
                         if (s == "")
-                            ln = bf.BaseFont.GetWidthPoint(pallindrome, (float)_settings.FntDataSize);
+                            ln = bf.BaseFont.GetWidthPoint(word, (float)_settings.FntDataSize);
                         else
-                            ln = bf.BaseFont.GetWidthPoint(s + " " + pallindrome, (float)_settings.FntDataSize);
+                            ln = bf.BaseFont.GetWidthPoint(s + " " + word, (float)_settings.FntDataSize);
 
                         // A word that would push the line past the limit starts a new line. A
                         // single word wider than the limit still stays whole on its own line.
@@ -285,9 +285,9 @@ namespace Diploma.ViewModel
                             s = "";
                         }
                         if (s != "")
-                            s += delims.ToString() + pallindrome;
+                            s += delims.ToString() + word;
                         else
-                            s += pallindrome;
+                            s += word;
                     }
                     lst.Add(s);
                 }
@@ -323,20 +323,20 @@ namespace Diploma.ViewModel
             if (intext == null )
                 return null;
 
-            string[] strarrr = intext.Split(splt);
+            string[] words = intext.Split(splt);
                 // loop on the arry
-                foreach (string pallindrome in strarrr)
+                foreach (string word in words)
                 {
                 // Runs of spaces produce empty pieces, so they are dropped and the result has
                 // single spaces only.
-                if (pallindrome == " " || pallindrome == "")
+                if (word == " " || word == "")
                 {
                     continue;
                 }
                 if (s == "")
-                        ln = bf.BaseFont.GetWidthPoint(pallindrome, (float)_settings.FntDataSize);
+                        ln = bf.BaseFont.GetWidthPoint(word, (float)_settings.FntDataSize);
                     else
-                        ln = bf.BaseFont.GetWidthPoint(s + " " + pallindrome,(float)_settings.FntDataSize);
+                        ln = bf.BaseFont.GetWidthPoint(s + " " + word,(float)_settings.FntDataSize);
 
                     if (ln > lenpt)
                     {
@@ -344,9 +344,9 @@ namespace Diploma.ViewModel
                         s = "";
                     }
                     if (s != "")
-                        s += delims.ToString() + pallindrome;
+                        s += delims.ToString() + word;
                     else
-                        s += pallindrome;
+                        s += word;
                 }
                 lst.Add(s);
             
