@@ -684,18 +684,18 @@ namespace Diploma.ViewModel
 
 
                 page1 = writer.GetImportedPage(reader1, 1);
-                PdfImportedPage page22 = writer.GetImportedPage(reader2, 1);
+                PdfImportedPage overPage1 = writer.GetImportedPage(reader2, 1);
                 // The drawing order matters: the second file is painted on top of the first.
                 cb.AddTemplate(page1, 0, 0);
-                cb.AddTemplate(page22, 0, 0);
+                cb.AddTemplate(overPage1, 0, 0);
 
                 if (twop)
                 {
                     page2 = writer.GetImportedPage(reader1, 2);
-                    PdfImportedPage page23 = writer.GetImportedPage(reader2, 2);
+                    PdfImportedPage overPage2 = writer.GetImportedPage(reader2, 2);
                     document.NewPage();
                     cb.AddTemplate(page2, 0, 0);
-                    cb.AddTemplate(page23, 0, 0);
+                    cb.AddTemplate(overPage2, 0, 0);
                 }
 
 
