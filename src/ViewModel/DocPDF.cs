@@ -295,8 +295,7 @@ namespace Diploma.ViewModel
 
             foreach (var st in lst)
             {
-                float len = 0;
-                len = bf.BaseFont.GetWidthPoint(st, (float)_settings.FntDataSize);
+                float len = bf.BaseFont.GetWidthPoint(st, (float)_settings.FntDataSize);
                 if (len > width)
                     width = len;
             }
@@ -456,7 +455,6 @@ namespace Diploma.ViewModel
 
             if (pdfFormFields != null && pdfFormFields.Fields != null &&  pdfFormFields.Fields.Count>0 )
             {
-                int ind = 0;
                 foreach (string fld in pdfFormFields.Fields.Keys)
                 {
                     // D0 uses the title font, B0 the data font and every other field the text
@@ -500,7 +498,6 @@ namespace Diploma.ViewModel
                         arr.ArrayList[3] = new PdfNumber(arr.GetAsNumber(3).FloatValue - _settings.BTop);
                         arr.ArrayList[2] = new PdfNumber(arr.GetAsNumber(2).FloatValue - _settings.BLeft);
                     }
-                    ind++;
                     
                     
                 }
