@@ -144,18 +144,6 @@ namespace Diploma.ViewModel
         private void NewDiplom()
         {
 
-            string d2 = Dipl.D2;
-            DateTime d3 = Dipl.D3;
-            string d4 = Dipl.D4;
-            string d5 = Dipl.D5;
-            string d6 = Dipl.D6;
-            string f2 = Dipl.F2;
-            DateTime f3 = Dipl.F3;
-            DateTime f4 = Dipl.F4;
-            string f5 = Dipl.F5;
-            string f6 = Dipl.F6;
-            string f7 = Dipl.F7;
-            string f8 = Dipl.F8;
             // The grades are captured before Dipl is replaced, while Dipl still refers to the old
             // record.
             List<Grade> grds = new List<Grade>();
@@ -163,18 +151,18 @@ namespace Diploma.ViewModel
             { grds.Add(grs); }
 
             Diplom dplNew = new Diplom();
-                dplNew.D2 = d2;
-                dplNew.D3 = d3;
-                dplNew.D4 = d4;
-                dplNew.D5 = d5;
-                dplNew.D6 = d6;
-                dplNew.F2 = f2;
-                dplNew.F3 = f3;
-                dplNew.F4 = f4;
-                dplNew.F5 = f5;
-                dplNew.F6 = f6;
-                dplNew.F7 = f7;
-                dplNew.F8 = f8;
+                dplNew.D2 = Dipl.D2;
+                dplNew.D3 = Dipl.D3;
+                dplNew.D4 = Dipl.D4;
+                dplNew.D5 = Dipl.D5;
+                dplNew.D6 = Dipl.D6;
+                dplNew.F2 = Dipl.F2;
+                dplNew.F3 = Dipl.F3;
+                dplNew.F4 = Dipl.F4;
+                dplNew.F5 = Dipl.F5;
+                dplNew.F6 = Dipl.F6;
+                dplNew.F7 = Dipl.F7;
+                dplNew.F8 = Dipl.F8;
             Dipl = dplNew;
                 
                 foreach (var grd in grds)
@@ -183,7 +171,7 @@ namespace Diploma.ViewModel
                         Grade grnew = new Grade();
                     // Each grade is copied with Id 0, so the new record gets its own grades
                     // instead of sharing the stored ones.
-                    grnew.Id = 00;
+                    grnew.Id = 0;
                     grnew.Name = grd.Name;
                     grnew.NbHours = grd.NbHours;
                     grnew.Mark = grd.Mark;
